@@ -117,7 +117,7 @@ public class ConfigService : AbstractService, IConfigService {
 	}
 
 	public Option<AreaOverviewConfig> GetWorldConfig(int id) {
-		return _cache.GetAreaOverviewConfig(id, false);
+		return _cache.GetAreaOverviewConfig(id, UseEditorConfigs);
 	}
 
 	public Option<AreaOverviewConfig> GetCurrentWorldConfig() {

@@ -1,0 +1,8 @@
+namespace JellyPhysics
+{
+    public class AreaConfig
+    {
+        public int ID;
+        public string NodeLayoutFilePath;
+    }
+}

@@ -1,0 +1,10 @@
+namespace JellyPhysics
+{
+    public enum ChurnGroup
+    {
+        VeryLow,
+        Low,
+        Normal,
+        High
+    }
+}

@@ -1,0 +1,14 @@
+namespace JellyPhysics
+{
+    public class CollectColourObjective : Objective
+    {
+        public CollectColourObjective(ObjectiveConfig config) : base(config)
+        {
+        }
+
+        public PuzzlePieceColor CollectedColour
+        {
+            get { return Config.Colour; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JellyPhysics
+{
+    public enum CollectionSizeType
+    {
+        Normal,
+        Medium,
+        Fat
+    }
+}

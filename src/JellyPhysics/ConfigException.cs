@@ -1,0 +1,11 @@
+using System;
+
+namespace JellyPhysics
+{
+    public class ConfigException : Exception
+    {
+        public ConfigException(string message) : base(message)
+        {
+        }
+    }
+}

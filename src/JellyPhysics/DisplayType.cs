@@ -1,0 +1,10 @@
+namespace JellyPhysics
+{
+    public enum DisplayType
+    {
+        None,
+        Jelly,
+        Face,
+        KeyJelly
+    }
+}

@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public class FactoryNodeConfig
+    {
+        public string midCurrencyIcon;
+    }
+}

@@ -1,0 +1,8 @@
+namespace JellyPhysics
+{
+    public class GameConfig
+    {
+        public string LatestClientVersion;
+        public string MinClientVersion;
+    }
+}

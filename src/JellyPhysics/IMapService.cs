@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public interface IMapService
+    {
+        Option<NodeModel> TryGetClosestFactoryToNode(NodeModel node);
+    }
+}

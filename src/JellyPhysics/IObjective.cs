@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public interface IObjective
+    {
+        ObjectiveConfigType ObjectiveConfigType { get; }
+    }
+}

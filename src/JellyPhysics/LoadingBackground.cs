@@ -1,0 +1,8 @@
+namespace JellyPhysics
+{
+    public enum LoadingBackground
+    {
+        Ingame,
+        Metagame
+    }
+}

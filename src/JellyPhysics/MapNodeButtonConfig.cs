@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public class MapNodeButtonConfig
+    {
+        public string BranchName;
+    }
+}

@@ -1,0 +1,16 @@
+namespace JellyPhysics
+{
+    public enum ModifierType
+    {
+        BadJelly,
+        Mover,
+        Cloner,
+        DestroyOnLastHit,
+        Blocker,
+        Fixed,
+        NonDestroyableFixed,
+        Key,
+        Lock,
+        NonDestroyable
+    }
+}

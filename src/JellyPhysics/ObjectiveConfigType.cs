@@ -1,0 +1,13 @@
+namespace JellyPhysics
+{
+    public enum ObjectiveConfigType
+    {
+        CollectColor,
+        ClearType,
+        CollectBrush,
+        CollectModifier,
+        CollectType,
+        DontDestroy,
+        Score
+    }
+}

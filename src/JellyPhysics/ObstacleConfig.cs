@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public class ObstacleConfig
+    {
+        public PuzzlePieceConfig[] Obstacles;
+    }
+}

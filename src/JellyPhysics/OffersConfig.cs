@@ -1,0 +1,6 @@
+namespace JellyPhysics
+{
+    public class OffersConfig
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public class PuzzlePieceConfig
+    {
+        public PuzzlePieceType Type;
+    }
+}

@@ -1,0 +1,8 @@
+namespace JellyPhysics
+{
+    public class Resource
+    {
+        public ResourceType Type;
+        public int Amount;
+    }
+}

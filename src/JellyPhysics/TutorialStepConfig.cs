@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public class TutorialStepConfig
+    {
+        public int ID;
+    }
+}

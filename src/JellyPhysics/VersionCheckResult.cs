@@ -1,0 +1,9 @@
+namespace JellyPhysics
+{
+    public enum VersionCheckResult
+    {
+        None,
+        SoftUpdatePossible,
+        ForcedUpdateNeeded
+    }
+}
