@@ -1,4 +1,5 @@
 using UnityEngine;
+using Wooga.Services.ErrorAnalytics;
 
 namespace JellyPhysics
 {
@@ -31,6 +32,22 @@ namespace JellyPhysics
             {
                 Debug.LogError(message);
             }
+        }
+
+        /// <summary>
+        /// Kept by crash reporting, to be sent with a report.
+        /// </summary>
+        public static void AddBreadcrumb(string breadcrumb)
+        {
+            ErrorAnalytics.AddBreadcrumb(breadcrumb);
+        }
+
+        /// <summary>
+        /// The backend SDK's log handler: its lines go to the log.
+        /// </summary>
+        public static void WriteToConsole(string message)
+        {
+            Debug.Log(message);
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace JellyPhysics
+{
+    public enum AuthState
+    {
+        NotAuthenticated,
+        Authenticating,
+        Authenticated
+    }
+}

@@ -1,0 +1,11 @@
+namespace JellyPhysics
+{
+    public interface ISBSCoreService
+    {
+        AuthState state { get; }
+
+        string UserID { get; }
+
+        void ScheduleAuthRetry();
+    }
+}

@@ -1,0 +1,7 @@
+namespace JellyPhysics
+{
+    public interface ITrackingService
+    {
+        void TrackPaymentFunnel(BuyHardCurrencyFlowTrackingData flowTrackingData, string step, string transactionId, string message);
+    }
+}
