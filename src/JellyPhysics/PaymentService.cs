@@ -8,7 +8,6 @@ using Wooga.Services.InAppPurchase;
 using Wooga.Services.InAppPurchase.Configuration;
 using Wooga.Services.InAppPurchase.Integration;
 using Wooga.Services.InAppPurchase.Integration.Sbs;
-using Wooga.Services.SBS;
 
 namespace JellyPhysics
 {

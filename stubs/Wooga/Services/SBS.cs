@@ -1,4 +1,5 @@
-// Stand-in for the backend SDK's entry point: Init makes its sign-in client, kept across Inits.
+// Stand-in for the backend SDK's entry point: Init makes its sign-in client, kept across Inits;
+// payment validation needs no Init.
 using Wooga.Services.Authentication;
 
 namespace Wooga.Services
@@ -9,6 +10,8 @@ namespace Wooga.Services
         /// Null before Init.
         /// </summary>
         public static AuthenticationClient Authentication { get; private set; }
+
+        public static readonly PaymentValidationClient PaymentValidation = new PaymentValidationClient();
 
         public static void Init(string gameId, bool verboseLogging, string configVersion)
         {

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace JellyPhysics
+{
+    public interface IPaymentService
+    {
+        List<Resource> ResourcesForProductIdentifier(string productIdentifier);
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for a sound library that PaymentService imports; nothing of it is called.
+namespace VoodooSound
+{
+}
