@@ -33,7 +33,7 @@ namespace JellyPhysics.Tests
                 Assert.False(service.SwitchToPendingConfigs());
                 Assert.Empty(service.GetABTests());
                 service.OverrideABTestPinning("test_a:group_b");
-                Assert.Equal(4, log.Lines.FindAll(line => line == "Warning: LocalConfigService: <- using local configs only").Count);
+                Assert.Equal(4, log.Count("Warning: LocalConfigService: <- using local configs only"));
                 Assert.Equal("9.0.0", service.GetConfig<GameConfig>().Value.LatestClientVersion);
             }
         }

@@ -44,7 +44,8 @@ namespace JellyPhysics.Tests
             using (var log = new LogCapture())
             {
                 scenes.Print();
-                Assert.Equal(new[] { "Warning: shop" }, log.Lines);
+                Assert.True(log.Has("Warning: shop"));
+                Assert.False(log.Has("map"));
             }
             scenes.Cleanup();
             Assert.True(scenes.IsEmpty);

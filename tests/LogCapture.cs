@@ -8,11 +8,12 @@ using Xunit;
 namespace JellyPhysics.Tests
 {
     /// <summary>
-    /// Records what the engine's log receives while it is alive, as "Type: message" lines.
+    /// Records what the engine's log receives while it is alive, as "Type: message" lines. A service's
+    /// background fetch may log too, so lines are read under the lock.
     /// </summary>
     public sealed class LogCapture : IDisposable
     {
-        public readonly List<string> Lines = new List<string>();
+        private readonly List<string> _lines = new List<string>();
 
         public LogCapture()
         {
@@ -21,7 +22,15 @@ namespace JellyPhysics.Tests
 
         public bool Has(string text)
         {
-            return Lines.Exists(line => line.Contains(text));
+            return Count(text) > 0;
+        }
+
+        public int Count(string text)
+        {
+            lock (_lines)
+            {
+                return _lines.FindAll(line => line.Contains(text)).Count;
+            }
         }
 
         public void Dispose()
@@ -31,9 +40,9 @@ namespace JellyPhysics.Tests
 
         private void OnLog(string condition, string stackTrace, LogType type)
         {
-            lock (Lines)
+            lock (_lines)
             {
-                Lines.Add(type + ": " + condition);
+                _lines.Add(type + ": " + condition);
             }
         }
     }

@@ -32,10 +32,10 @@ namespace JellyPhysics.Tests
                 Assert.True(log.Has(string.Format("ErrorAnalytics: user {0} on device {1}", user.user_id, user.device_id)));
 
                 service.Start();
-                Assert.Single(log.Lines.FindAll(line => line.Contains("SBS: started")));
+                Assert.Equal(1, log.Count("SBS: started"));
                 service.Cleanup(true);
                 service.Start();
-                Assert.Equal(2, log.Lines.FindAll(line => line.Contains("SBS: started")).Count);
+                Assert.Equal(2, log.Count("SBS: started"));
             }
         }
 
