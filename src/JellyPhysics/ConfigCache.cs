@@ -315,7 +315,7 @@ public class ConfigCache {
                         // leading zero.
                         int mapNodeIndexToOverride = int.Parse(match.Groups[2].Value);
                         if(_branchesByName.ContainsKey(nextBranchName) && _branchesByName[nextBranchName].MapNodeConfigsMap.ContainsKey(mapNodeIndexToOverride)) {
-                            JPDebug.LogInfo("ConfigCache: Overriding node: mapNodeName");
+                            JPDebug.LogInfo("ConfigCache: Overriding node: " + mapNodeName);
                             _branchesByName[nextBranchName].MapNodeConfigsMap[mapNodeIndexToOverride] = mapNodeConfig;
                         }
                     } catch(Exception e) {

@@ -115,7 +115,7 @@ public class LocalConfigService : ConfigService
 				return false;
 			}
 
-			return string.Compare(filesInDirectory[0], fileName + ".json", false) != 0;
+			return string.Compare(Path.GetFileName(filesInDirectory[0]), fileName + ".json", false) == 0;
 		}
 		return false;
 	}

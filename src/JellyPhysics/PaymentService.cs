@@ -360,9 +360,9 @@ namespace JellyPhysics
             }
             else
             {
-                // Calling ToString here throws if trackingData is null, for example when a store
-                // callback arrives before any purchase has been started.
-                JPDebug.LogWarning("Payment funnel without tracking service", "Step: " + step + " " + trackingData.ToString());
+                // trackingData is null when a store callback arrives before any purchase has been
+                // started.
+                JPDebug.LogWarning("Payment funnel without tracking service", "Step: " + step + " " + trackingData);
             }
         }
     }

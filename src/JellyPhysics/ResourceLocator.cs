@@ -453,6 +453,8 @@ namespace JellyPhysics
                     return ResourceLocator.CURRENCY_HARD_TIER1;
                 case 2:
                     return ResourceLocator.CURRENCY_HARD_TIER2;
+                case 3:
+                    return ResourceLocator.CURRENCY_HARD_TIER3;
                 default:
                     return ResourceLocator.CURRENCY_HARD;
             }

@@ -161,8 +161,8 @@ namespace JellyPhysics
             state = AuthState.Authenticating;
             SBS.Authentication.AuthenticateAsync(timeout).QueueOnMainThread(success =>
             {
-                // Success only counts once the user context can be read, so state can end up
-                // Authenticated while success is false and the retry keeps running.
+                // Success only counts once the user context can be read; otherwise state falls back
+                // to NotAuthenticated and the retry keeps running.
                 state = success ? AuthState.Authenticated : AuthState.NotAuthenticated;
                 if (success)
                 {
@@ -170,6 +170,7 @@ namespace JellyPhysics
                     try
                     {
                         uctx = SBS.Authentication.GetUserContext();
+                        success = uctx != null;
                     }
                     catch (NullReferenceException)
                     {
@@ -190,6 +191,7 @@ namespace JellyPhysics
                 }
                 if (!success)
                 {
+                    state = AuthState.NotAuthenticated;
                     JPDebug.AddBreadcrumb("SBS CORE : AUTHENTICATION FAILED");
                 }
 
